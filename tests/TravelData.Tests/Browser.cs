@@ -31,7 +31,7 @@ namespace TravelData.Tests
 
 		public void Dispose()
 		{
-			start.Kill(true);
+			Process.Start("kill", start.Id.ToString()).WaitForExit();
 			start.WaitForExit();
 		}
 	}
