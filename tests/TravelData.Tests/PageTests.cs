@@ -1,6 +1,7 @@
 namespace TravelData.Tests
 {
 	using System;
+	using System.Text.RegularExpressions;
 	using Xunit;
 
 	[Collection("server")]
@@ -66,9 +67,9 @@ namespace TravelData.Tests
 			Browser b = Browser.Login("E001", "pass1");
 			b.Get("Approve.aspx");
 			Assert.Contains("山田太郎(E001)", b.Html);
-			string select = System.Text.RegularExpressions.Regex.Match(b.Row(tag), "__doPostBack\\(&#39;([^&]*)&#39;").Groups[1].Value;
+			string select = Regex.Match(b.Row(tag), "__doPostBack\\(&#39;([^&]*)&#39;").Groups[1].Value;
 			b.Post("__EVENTTARGET", select, "__EVENTARGUMENT", "");
-			Assert.Matches("<td>approved</td><td>\\S+", b.Row(tag));
+			Assert.Matches("<td>approved</td><td>\\d+/\\d+/\\d{4} ", b.Row(tag));
 			b.Post("btnUpdate", "更新");
 			Assert.Equal("", b.Mes);
 			b.Get("Approve.aspx");
