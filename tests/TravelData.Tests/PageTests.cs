@@ -1,6 +1,7 @@
 namespace TravelData.Tests
 {
 	using System;
+	using System.Diagnostics;
 	using System.Text.RegularExpressions;
 	using Xunit;
 
@@ -23,6 +24,11 @@ namespace TravelData.Tests
 			Assert.Equal("入力されたパスワードは誤っています．", b.Mes);
 			b = Browser.Login("NOBODY", "pass1");
 			Assert.Equal("入力された社員IDは誤っています．", b.Mes);
+
+			// パスワードは平文でなく bcrypt のハッシュで持ちます
+			Process psql = Process.Start(new ProcessStartInfo("psql", "postgresql://traveldata:traveldata@localhost/traveldata -tAc \"select passwd from user_tbl where empid = 'E001'\"")
+				{ RedirectStandardOutput = true });
+			Assert.StartsWith("$2a$", psql.StandardOutput.ReadToEnd());
 		}
 
 		[Fact]
@@ -43,6 +49,10 @@ namespace TravelData.Tests
 				b.Row(tag + "a"));
 			Assert.Null(b.Row(tag + "b"));
 			Assert.Null(b.Row(tag + "c"));
+
+			// 読めない日付は，ページを落とさずに理由を示します
+			b.Search("", "2020-01-31");
+			Assert.NotEqual("", b.Mes);
 		}
 
 		[Fact]

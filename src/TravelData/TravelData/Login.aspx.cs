@@ -76,7 +76,7 @@ namespace TravelData
 				if(reader.Read()) {
 
 					string passwd = reader.GetString(1);
-					if(passwd == this.txtPasswd.Text) {
+					if(BCrypt.Net.BCrypt.Verify(this.txtPasswd.Text, passwd)) {
 						user = new UserData();
 						user.empid = txtEmpid.Text;
 						user.empname = reader.GetString(2);

@@ -65,8 +65,6 @@ namespace TravelData
 
 			UserData u = (UserData)Session["user"];
 
-			DateTime fromdate = DateTime.Parse(this.txtFrom.Text);
-			DateTime enddate = DateTime.Parse(this.txtTo.Text);
 			
 			
 			OracleConnection con = null;
@@ -75,6 +73,8 @@ namespace TravelData
 			DataSet ds = null;
 
 			try {
+				DateTime fromdate = DateTime.Parse(this.txtFrom.Text);
+				DateTime enddate = DateTime.Parse(this.txtTo.Text);
 				con = new OracleConnection(connStr);
 				cmd = new OracleCommand(sql,con);
 
