@@ -8,7 +8,7 @@ namespace TravelData
 	using System.Configuration;
 
 	/// <summary>
-	/// AddDataTravel の概要の説明です。
+	/// AddTravelData の概要の説明です。
 	/// </summary>
 	public class AddTravelData : System.Web.UI.Page
 	{
