@@ -71,7 +71,7 @@ namespace TravelData
 		private void btnAdd_Click(object sender, System.EventArgs e)
 		{
 			string sql = "insert into traveldata values(reg_number.nextval,"
-				+ ":empid,:regdate,:traveldate,:visitto,:direction,:depart,:arrival,:travelway,:reason,:fare,:approvestae,null)";
+				+ ":empid,:regdate,:traveldate,:visitto,:direction,:depart,:arrival,:travelway,:reason,:fare,:approvalstate,null)";
 
 			string connStr = ConfigurationSettings.AppSettings["myOracle"];
 
@@ -107,7 +107,7 @@ namespace TravelData
 					cmd.Parameters.Add(new OracleParameter(":travelway",OracleType.VarChar,20));
 					cmd.Parameters.Add(new OracleParameter(":reason",OracleType.VarChar,50));
 					cmd.Parameters.Add(new OracleParameter(":fare",OracleType.Number,0));
-					cmd.Parameters.Add(new OracleParameter(":approvestae",OracleType.VarChar,20));
+					cmd.Parameters.Add(new OracleParameter(":approvalstate",OracleType.VarChar,20));
 
 					cmd.Parameters[":empid"].Value = u.empid;
 					cmd.Parameters[":regdate"].Value = DateTime.Now;
@@ -119,7 +119,7 @@ namespace TravelData
 					cmd.Parameters[":travelway"].Value = this.txtTravelWay.Text;
 					cmd.Parameters[":reason"].Value = this.txtReason.Text;
 					cmd.Parameters[":fare"].Value = this.txtFare.Text;
-					cmd.Parameters[":approvestae"].Value = "registerd";
+					cmd.Parameters[":approvalstate"].Value = "registerd";
 
 					con.Open();
 					int recAffected = cmd.ExecuteNonQuery();
