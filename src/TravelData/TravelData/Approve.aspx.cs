@@ -99,7 +99,6 @@ namespace TravelData
 		private void btnUpdate_Click(object sender, System.EventArgs e)
 		{
 			string sql = "select * from traveldata";
-			UserData user = (UserData)Session["user"];
 			
 			DataSet ds = (DataSet)Session["dataset"];
 
